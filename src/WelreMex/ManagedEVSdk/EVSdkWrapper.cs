@@ -52,6 +52,68 @@ namespace WelreMex.ManagedEVSdk
             if (pSomeEvent != null) pSomeEvent(str);
         }
 
+        unsafe private static IntPtr EVEventObsever_WRAPPER_NewInnerEventObserver(out EVEventObsever* pObsever)
+        {
+            pObsever = (EVEventObsever*)NativeMemory.AllocZeroed((nuint)sizeof(EVEventObsever));
+            return (IntPtr)(&pObsever->m_pHook);
+        }
+
+        /// <summary>
+        /// Calls the On* method that the engine's callback code names, with its argument read
+        /// through pArg. A code it does not know goes to the managed log.
+        /// </summary>
+        unsafe private void OnHookEvent(int nEvent, void* pArg)
+        {
+            switch ((EVHookEvent)nEvent)
+            {
+                case EVHookEvent.OnError: OnError((EVError*)pArg); break;
+                case EVHookEvent.OnWarn: OnWarn((EVWarn*)pArg); break;
+                case EVHookEvent.OnNetworkState: OnNetworkState(*(bool*)pArg); break;
+                case EVHookEvent.OnNetworkQuality: OnNetworkQuality(*(float*)pArg); break;
+                case EVHookEvent.OnLoginSucceed: OnLoginSucceed((EVUserInfo*)pArg); break;
+                case EVHookEvent.OnRegister: OnRegister(*(bool*)pArg); break;
+                case EVHookEvent.OnCallIncoming: OnCallIncoming((EVCallInfo*)pArg); break;
+                case EVHookEvent.OnCallConnected: OnCallConnected((EVCallInfo*)pArg); break;
+                case EVHookEvent.OnCallPeerConnected: OnCallPeerConnected((EVCallInfo*)pArg); break;
+                case EVHookEvent.OnCallEnd: OnCallEnd((EVCallInfo*)pArg); break;
+                case EVHookEvent.OnContent: OnContent((EVContentInfo*)pArg); break;
+                case EVHookEvent.OnDownloadUserImageComplete: OnDownloadUserImageComplete((sbyte*)pArg); break;
+                case EVHookEvent.OnUploadUserImageComplete: OnUploadUserImageComplete((sbyte*)pArg); break;
+                case EVHookEvent.OnLayoutIndication: OnLayoutIndication((EVLayoutIndication*)pArg); break;
+                case EVHookEvent.OnLayoutSiteIndication: OnLayoutSiteIndication((EVSite*)pArg); break;
+                case EVHookEvent.OnLayoutSpeakerIndication: OnLayoutSpeakerIndication((EVLayoutSpeakerIndication*)pArg); break;
+                case EVHookEvent.OnMuteSpeakingDetected: OnMuteSpeakingDetected(); break;
+                case EVHookEvent.OnJoinConferenceIndication: OnJoinConferenceIndication((EVCallInfo*)pArg); break;
+                case EVHookEvent.OnConferenceEndIndication: OnConferenceEndIndication(*(int*)pArg); break;
+                case EVHookEvent.OnRecordingIndication: OnRecordingIndication((EVRecordingInfo*)pArg); break;
+                case EVHookEvent.OnMessageOverlay: OnMessageOverlay((EVMessageOverlay*)pArg); break;
+                case EVHookEvent.OnWhiteBoardIndication: OnWhiteBoardIndication((EVWhiteBoardInfo*)pArg); break;
+                case EVHookEvent.OnParticipant: OnParticipant(*(int*)pArg); break;
+                case EVHookEvent.OnMicMutedShow: OnMicMutedShow(*(int*)pArg); break;
+                case EVHookEvent.OnPeerImageUrl: OnPeerImageUrl((sbyte*)pArg); break;
+                default:
+                    String str = "OnHookEvent: unknown event " + nEvent;
+                    OutputLog(ref str);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Unregisters the observer, releases the engine and frees the observer. A second call
+        /// finds both pointers null and does nothing.
+        /// </summary>
+        unsafe private void DisposeNative()
+        {
+            if (m_pEVEngine != null)
+            {
+                m_pEVEngine->unregisterEventCallback(m_pEVEventObsever);
+                IEVEngine.releaseEVEngine(m_pEVEngine);
+                m_pEVEngine = null;
+            }
+            EVUtils.DeleteArray(m_pEVEventObsever);
+            m_pEVEventObsever = null;
+        }
+
         /// <summary>
         /// Native teardown runs only on the explicit path, when disposing is true.
         /// </summary>

@@ -14,6 +14,22 @@ namespace WelreMex.ManagedEVSdk.Structs
         public int code;
         public string msg;
         public string[] args;
+
+        //Convert EVError to EVErrorCli
+        public unsafe void Unmanaged2ManagedStruct(ev.engine.EVError* evError)
+        {
+            this.type = (ErrorInfo.EV_ERROR_TYPE_CLI)(*(int*)evError);
+            this.action = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING((byte*)evError + 4);
+            this.code = *(int*)((byte*)evError + 28);
+            this.msg = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING((byte*)evError + 32);
+            // args is a C++ vector of 24-byte strings: its first and last pointers start at 56.
+            byte** ptrArgs = (byte**)((byte*)evError + 56);
+            this.args = new string[(int)((ptrArgs[1] - ptrArgs[0]) / 24)];
+            for (int index = 0; index < this.args.Length; index++)
+            {
+                this.args[index] = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptrArgs[0] + index * 24);
+            }
+        }
     }
 
     [Serializable]
@@ -153,6 +169,18 @@ namespace WelreMex.ManagedEVSdk.Structs
         public ulong device_id;
         public bool mic_muted;
         public bool remote_muted;
+
+        //Convert EVSite to EVSiteCli
+        public unsafe void Unmanaged2ManagedStruct(ev.engine.EVSite* evSite)
+        {
+            // The window handle is a 4-byte slot, as in EVLayoutRequest.
+            this.window = (IntPtr)(*(int*)evSite);
+            this.is_local = (*((byte*)evSite + 4)) != 0;
+            this.name = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING((byte*)evSite + 8);
+            this.device_id = *(ulong*)((byte*)evSite + 32);
+            this.mic_muted = (*((byte*)evSite + 40)) != 0;
+            this.remote_muted = (*((byte*)evSite + 41)) != 0;
+        }
     }
 
     [Serializable]
@@ -175,6 +203,23 @@ namespace WelreMex.ManagedEVSdk.Structs
         {
             this.sites = new EVSiteCli[16];
         }
+
+        //Convert EVLayoutIndication to EVLayoutIndicationCli
+        public unsafe void Unmanaged2ManagedStruct(ev.engine.EVLayoutIndication* evLayout)
+        {
+            this.mode = (EV_LAYOUT_MODE_CLI)(*(int*)evLayout);
+            this.setting_mode = (EV_LAYOUT_MODE_CLI)(*(int*)((byte*)evLayout + 4));
+            this.type = (EV_LAYOUT_TYPE_CLI)(*(int*)((byte*)evLayout + 8));
+            this.mode_settable = (*((byte*)evLayout + 12)) != 0;
+            this.speaker_name = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING((byte*)evLayout + 16);
+            this.speaker_index = *(int*)((byte*)evLayout + 40);
+            this.sites_size = (uint)(*(int*)((byte*)evLayout + 44));
+            for (uint index = 0; index < this.sites_size; index++)
+            {
+                this.sites[(int)index] = new EVSiteCli();
+                this.sites[(int)index].Unmanaged2ManagedStruct((ev.engine.EVSite*)((byte*)evLayout + 48 + index * 48));
+            }
+        }
     }
 
     [Serializable]
@@ -182,6 +227,13 @@ namespace WelreMex.ManagedEVSdk.Structs
     {
         public string speaker_name;
         public int speaker_index;
+
+        //Convert EVLayoutSpeakerIndication to EVLayoutSpeakerIndicationCli
+        public unsafe void Unmanaged2ManagedStruct(ev.engine.EVLayoutSpeakerIndication* evSpeaker)
+        {
+            this.speaker_name = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING((byte*)evSpeaker);
+            this.speaker_index = *(int*)((byte*)evSpeaker + 24);
+        }
     }
 
     [Serializable]
@@ -200,6 +252,26 @@ namespace WelreMex.ManagedEVSdk.Structs
         public bool is_encrypted;
         public uint ssrc;
         public string name;
+
+        //Convert EVStreamStats to EVStreamStatsCli
+        public unsafe void Unmanaged2ManagedStruct(ev.engine.EVStreamStats* evStreamStats)
+        {
+            byte* ptr = (byte*)evStreamStats;
+            this.type = (EV_STREAM_TYPE_CLI)(*(int*)ptr);
+            this.dir = (EV_STREAM_DIR_CLI)(*(int*)(ptr + 4));
+            this.payload_type = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 8);
+            this.nego_bandwidth = *(float*)(ptr + 32);
+            this.real_bandwidth = *(float*)(ptr + 36);
+            this.cum_packet = *(ulong*)(ptr + 40);
+            this.fps = *(float*)(ptr + 48);
+            this.resolution = new EVVideoSizeCli();
+            this.resolution.Unmanaged2ManagedStruct((ev.engine.EVVideoSize*)(ptr + 52));
+            this.cum_packet_loss = *(ulong*)(ptr + 64);
+            this.packet_loss_rate = *(float*)(ptr + 72);
+            this.is_encrypted = (*(ptr + 76)) != 0;
+            this.ssrc = *(uint*)(ptr + 80);
+            this.name = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 84);
+        }
     }
 
     [Serializable]
@@ -267,6 +339,28 @@ namespace WelreMex.ManagedEVSdk.Structs
         public string orgPortAllocMode;
         public ulong orgPortCount;
         public EVFeatureSupportCli featureSupport;
+
+        //Convert EVUserInfo to EVUserInfoCli
+        public unsafe void Unmanaged2ManagedStruct(ev.engine.EVUserInfo* evUserInfo)
+        {
+            byte* ptr = (byte*)evUserInfo;
+            this.username = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr);
+            this.displayName = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 24);
+            this.org = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 48);
+            this.email = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 72);
+            this.cellphone = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 96);
+            this.telephone = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 120);
+            this.dept = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 144);
+            this.everChangedPasswd = (*(ptr + 168)) != 0;
+            this.customizedH5UrlPrefix = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 172);
+            this.token = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 196);
+            this.userId = *(ulong*)(ptr + 224);
+            this.deviceId = *(ulong*)(ptr + 232);
+            this.orgPortAllocMode = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 240);
+            this.orgPortCount = *(ulong*)(ptr + 264);
+            this.featureSupport = new EVFeatureSupportCli();
+            this.featureSupport.Unmanaged2ManagedStruct((ev.engine.EVFeatureSupport*)(ptr + 272));
+        }
     }
 
     [Serializable]
@@ -282,6 +376,25 @@ namespace WelreMex.ManagedEVSdk.Structs
         public bool isRemoteMuted;
         public EV_SVC_CALL_TYPE_CLI svcCallType;
         public EV_SVC_CALL_ACTION_CLI svcCallAction;
+
+        //Convert EVCallInfo to EVCallInfoCli
+        public unsafe void Unmanaged2ManagedStruct(ev.engine.EVCallInfo* evCallInfo)
+        {
+            byte* ptr = (byte*)evCallInfo;
+            this.isAudioOnly = (*ptr) != 0;
+            this.contentEnabled = (*(ptr + 1)) != 0;
+            this.peer = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 4);
+            this.conference_number = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 28);
+            this.password = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 52);
+            this.err = new EVErrorCli();
+            this.err.Unmanaged2ManagedStruct((ev.engine.EVError*)(ptr + 76));
+            // err holds a pointer-wide vector, so the fields after it move with its size.
+            byte* ptrTail = ptr + 76 + sizeof(ev.engine.EVError);
+            this.isBigConference = (*ptrTail) != 0;
+            this.isRemoteMuted = (*(ptrTail + 1)) != 0;
+            this.svcCallType = (EV_SVC_CALL_TYPE_CLI)(*(int*)(ptrTail + 4));
+            this.svcCallAction = (EV_SVC_CALL_ACTION_CLI)(*(int*)(ptrTail + 8));
+        }
     }
 
     [Serializable]
@@ -328,6 +441,21 @@ namespace WelreMex.ManagedEVSdk.Structs
         public int fontSize;
         public string foregroundColor;
         public string backgroundColor;
+
+        //Convert EVMessageOverlay to EVMessageOverlayCli
+        public unsafe void Unmanaged2ManagedStruct(ev.engine.EVMessageOverlay* evOverlay)
+        {
+            byte* ptr = (byte*)evOverlay;
+            this.enable = (*ptr) != 0;
+            this.content = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 4);
+            this.displayRepetitions = *(int*)(ptr + 28);
+            this.displaySpeed = *(int*)(ptr + 32);
+            this.verticalBorder = *(int*)(ptr + 36);
+            this.transparency = *(int*)(ptr + 40);
+            this.fontSize = *(int*)(ptr + 44);
+            this.foregroundColor = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 48);
+            this.backgroundColor = ManagedEVSdk.EVUtils.Convert_STRING_2_WSTRING(ptr + 72);
+        }
     }
 
     [Serializable]
