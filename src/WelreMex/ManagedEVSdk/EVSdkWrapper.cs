@@ -41,6 +41,10 @@ namespace WelreMex.ManagedEVSdk
                 // Runs after the inner observer exists, because the hook is installed on that
                 // observer.
                 ManagerUnmanagedDllExport.SetOnHookEvent(ptrHookInner, ptrHook);
+                m_pEVEngine = IEVEngine.createEVEngine();
+                m_pEVEngine->registerEventCallback(m_pEVEventObsever);
+                if (m_mapObseverIds == null) m_mapObseverIds = new Hashtable();
+                m_mapObseverIds[++m_nObseverIdx] = this;
             }
             catch { }
             
