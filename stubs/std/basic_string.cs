@@ -51,7 +51,7 @@ namespace std
         /// </summary>
         public vector(params T[] items)
         {
-            first = (T*)NativeMemory.Alloc((nuint)(items.Length * sizeof(T)) + 1);
+            first = (T*)NativeMemory.Alloc((nuint)(items.Length * sizeof(T)));
             for (int index = 0; index < items.Length; index++)
             {
                 first[index] = items[index];

@@ -56,6 +56,9 @@ namespace WelreMex.ManagedEVSdk
             if (pSomeEvent != null) pSomeEvent(str);
         }
 
+        /// <summary>
+        /// Allocates a zeroed observer in unmanaged memory and returns the address where its hook goes.
+        /// </summary>
         unsafe private static IntPtr EVEventObsever_WRAPPER_NewInnerEventObserver(out EVEventObsever* pObsever)
         {
             pObsever = (EVEventObsever*)NativeMemory.AllocZeroed((nuint)sizeof(EVEventObsever));
