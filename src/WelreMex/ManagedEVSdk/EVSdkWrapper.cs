@@ -29,7 +29,7 @@ namespace WelreMex.ManagedEVSdk
         unsafe private EVSdkWrapper()
         {
             // Set before the try so the pointer stays null if the native hook-up below throws and
-            // the exception is swallowed.
+            // the catch releases what was made before it rethrows.
             m_pEVEventObsever = null;
 
             try
@@ -46,7 +46,7 @@ namespace WelreMex.ManagedEVSdk
                 if (m_mapObseverIds == null) m_mapObseverIds = new Hashtable();
                 m_mapObseverIds[++m_nObseverIdx] = this;
             }
-            catch { }
+            catch { DisposeNative(); throw; }
             
         }
         #endregion
