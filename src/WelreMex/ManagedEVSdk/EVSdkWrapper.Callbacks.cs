@@ -116,13 +116,13 @@ namespace WelreMex.ManagedEVSdk
         {
             // The path is converted to a managed String before the subscriber check. The download,
             // upload and peer-image callbacks all use this same conversion, so keep them in step.
-            String value0 = Module1.MansdkUnicodeToString(path);
+            String value0 = EVUtils.MansdkUnicodeToString(path);
             Action<String> pSomeEvent = EventDownloadUserImageComplete;
             if (pSomeEvent != null) pSomeEvent(value0);
         }
         public unsafe void OnUploadUserImageComplete(sbyte* path)
         {
-            String value0 = Module1.MansdkUnicodeToString(path);
+            String value0 = EVUtils.MansdkUnicodeToString(path);
             Action<String> pSomeEvent = EventUploadUserImageComplete;
             if (pSomeEvent != null) pSomeEvent(value0);
         }
@@ -219,7 +219,7 @@ namespace WelreMex.ManagedEVSdk
         {
             // Same conversion as the user-image paths. Handlers receive a String, not the raw
             // sbyte pointer.
-            String value0 = Module1.MansdkUnicodeToString(imageUrl);
+            String value0 = EVUtils.MansdkUnicodeToString(imageUrl);
             Action<String> pSomeEvent = EventPeerImageUrl;
             if (pSomeEvent != null) pSomeEvent(value0);
         }

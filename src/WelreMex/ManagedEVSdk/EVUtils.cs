@@ -30,10 +30,7 @@ namespace WelreMex.ManagedEVSdk
         {
             NativeMemory.Free(ptr);
         }
-    }
 
-    internal static class Module1
-    {
         /// <summary>
         /// Reads a NUL-terminated UTF-8 string.
         /// </summary>
