@@ -37,7 +37,7 @@ namespace WelreMex.ManagedEVSdk
                 IntPtr ptrHookInner = EVEventObsever_WRAPPER_NewInnerEventObserver(out m_pEVEventObsever);
                 // The engine calls back through this function pointer, so the delegate behind it
                 // must stay alive for as long as the native side may call it.
-                IntPtr ptrHook = (IntPtr)(void*)ManagerUnmanagedDllExport.Marshal(new ManagerUnmanagedDllExport.OnHookEvent(OnHookEvent));
+                IntPtr ptrHook = (IntPtr)ManagerUnmanagedDllExport.Marshal(new ManagerUnmanagedDllExport.OnHookEvent(OnHookEvent));
                 // Runs after the inner observer exists, because the hook is installed on that
                 // observer.
                 ManagerUnmanagedDllExport.SetOnHookEvent(ptrHookInner, ptrHook);

@@ -66,7 +66,7 @@ namespace msclr.interop
         /// </summary>
         private unsafe void FreeBuffer()
         {
-            WelreMex.ManagedEVSdk.EVUtils.DeleteArray((void*)_ptr);
+            WelreMex.ManagedEVSdk.EVUtils.DeleteArray(_ptr);
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -92,8 +92,7 @@ namespace msclr.interop
         /// </summary>
         public unsafe wchar_string_context_node(char** _to_object, string _from_object)
         {
-            IntPtr ip = Marshal.StringToHGlobalUni(_from_object);
-            _ip = ip;
+            _ip = Marshal.StringToHGlobalUni(_from_object);
             *_to_object = (char*)_ip.ToPointer();
         }
 

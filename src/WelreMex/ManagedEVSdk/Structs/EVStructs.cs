@@ -69,8 +69,8 @@ namespace WelreMex.ManagedEVSdk.Structs
         //Convert EVVideoSize to EVvidelSizeCli
         public unsafe void Unmanaged2ManagedStruct(ev.engine.EVVideoSize* evVideoSize)
         {
-            this.width = (int)(*(int*)evVideoSize);
-            this.height = (int)(*(int*)((byte*)evVideoSize + 4));
+            this.width = *(int*)evVideoSize;
+            this.height = *(int*)((byte*)evVideoSize + 4);
         }
     }
 
@@ -148,8 +148,8 @@ namespace WelreMex.ManagedEVSdk.Structs
             *(int*)evLayoutRequest = (int)this.mode;
             *(int*)((byte*)evLayoutRequest + 4) = (int)this.max_type;
             *(int*)((byte*)evLayoutRequest + 8) = (int)this.page;
-            *(int*)((byte*)evLayoutRequest + 12) = (int)this.max_resolution.width;
-            *(int*)((byte*)evLayoutRequest + 16) = (int)this.max_resolution.height;
+            *(int*)((byte*)evLayoutRequest + 12) = this.max_resolution.width;
+            *(int*)((byte*)evLayoutRequest + 16) = this.max_resolution.height;
             *(int*)((byte*)evLayoutRequest + 20) = (int)this.windows_size;
             // windows_size must not exceed the 16 slots created in the constructor, or indexing
             // throws. max_resolution must be set, or the write above throws.
