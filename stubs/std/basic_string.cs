@@ -1,6 +1,6 @@
 // Stand-in for the C++ standard library's string and vector of strings that the native engine
-// SDK's structs hold. It is not the C++ library: it only lays them out as DESIGN.md's native
-// layout rule says, and lets the host side build them from .NET values.
+// SDK's structs hold. It is not the C++ library: it only lays them out as the managed conversions
+// read them, and lets the host side build them from .NET values.
 using System.Runtime.InteropServices;
 using System.Text;
 

@@ -1,6 +1,6 @@
 // Stand-in for the native engine SDK's structs. It is not the engine and runs no media, network or
 // server: each struct only holds, in order, the fields that its managed *Cli class copies, at the
-// offsets of DESIGN.md's native layout rule, so that the host side can build engine events.
+// offsets that those conversions read, so that the host side can build engine events.
 // Enum fields are ints; window handles are 4-byte slots.
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
